@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UI_FPSDisplay : MonoBehaviour
+{
+    void Awake()
+    {
+        this.gameObject.SetActive(false);
+    }
+}

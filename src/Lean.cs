@@ -1,0 +1,8 @@
+namespace DentedPixel
+{
+    // Doesn't do anything
+    public class LeanDummy
+    {
+
+    }
+}

@@ -1,0 +1,30 @@
+using System.Collections;
+using UnityEngine;
+
+public class EarnXP : MonoBehaviour
+{
+    public int rewardXP = 10;
+    public float intervalInMinutes = 5f;
+    private float intervalInSeconds;
+    private int minCount = 0;
+
+    void Start()
+    {
+        intervalInSeconds = intervalInMinutes * 60f;
+        StartCoroutine(EarnGoldRoutine());
+    }
+
+    IEnumerator EarnGoldRoutine()
+    {
+        while (true)
+        {
+            yield return new WaitForSeconds(intervalInSeconds);
+            if (PlayerManager.Instance.IsPassiveXP())
+            {
+                PlayerManager.Instance.ReceiveXP(rewardXP);
+            }
+        }
+    }
+
+  
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class Elemental_inRoom : MonoBehaviour
+{
+    public int ElementalId;
+
+    private Animator animator;
+    private string elementalAnimPath = "Elemental/anim/anim_elemental_";
+    AnimatorOverrideController animatorOverride;
+
+    void Awake()
+    {
+        animator = this.gameObject.GetComponent<Animator>();
+    }
+
+    void Start()
+    {
+        UpdateElemental();
+    }
+
+    void OnEnable()
+    {
+        UpdateElemental();
+    }
+
+    private void UpdateElemental()
+    {
+        animatorOverride = new AnimatorOverrideController(animator.runtimeAnimatorController);
+        animator.runtimeAnimatorController = animatorOverride;
+        string animClipPath = elementalAnimPath + ElementalId;
+        AnimationClip Outfit = LoadAnimation(animClipPath);
+        animatorOverride["anim_elemental_inRoom"] = Outfit;
+    }
+
+    AnimationClip LoadAnimation(string path)
+    {
+        Debug.Log(path);
+        return Resources.Load<AnimationClip>(path);
+    }
+
+    void OnMouseDown()
+    {
+        if (IsMouseOverUI())
+        {
+            return;
+        }
+
+        else
+        {
+            AudioManager.Instance.PlayUISound("elementalClick");
+        }
+    }
+
+    private bool IsMouseOverUI()
+    {
+        return EventSystem.current.IsPointerOverGameObject();
+    }
+}
