@@ -106,6 +106,7 @@ public class UI_TaskField : MonoBehaviour
     private void OnToggleChanged(bool isOn)
     {
         PlayerManager.Instance.TaskComplete();
+        TaskComplete();
     }
 
     public void OnClickCloseTask()

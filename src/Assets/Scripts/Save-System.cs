@@ -9,12 +9,12 @@ public static class SaveSystem
         PlayerData data = new PlayerData();
 
         string json = JsonUtility.ToJson(data);
-        File.WriteAllText(Application.persistentDataPath + "player.data", json);
+        File.WriteAllText(Path.Combine(Application.persistentDataPath, "player.data"), json);
     }
 
     public static PlayerData LoadPlayerData()
     {
-        string path = Application.persistentDataPath + "player.data";
+        string path = Path.Combine(Application.persistentDataPath, "player.data");
 
         if (File.Exists(path))
         {

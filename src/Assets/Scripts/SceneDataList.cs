@@ -39,7 +39,14 @@ public enum SceneCategory
     /// <summary>
     /// Represents projects
     /// </summary>
-    Project
+    Project,
+
+    /// <summary>
+    /// Scene selection categories
+    /// </summary>
+    adventure,
+    study,
+    relax
 
 }
 

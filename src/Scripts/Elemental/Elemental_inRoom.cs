@@ -21,11 +21,20 @@ public class Elemental_inRoom : MonoBehaviour
 
     void OnEnable()
     {
+        PlayerManager.Instance.onElementalSelection.AddListener(UpdateElemental);
         UpdateElemental();
+    }
+
+    void OnDisable()
+    {
+        PlayerManager.Instance?.onElementalSelection.RemoveListener(UpdateElemental);
     }
 
     private void UpdateElemental()
     {
+        // the elemental selected in the elementals panel, -1 = none shown
+        ElementalId = PlayerManager.Instance.selectedElemental;
+        GetComponent<SpriteRenderer>().enabled = ElementalId != -1;
         animatorOverride = new AnimatorOverrideController(animator.runtimeAnimatorController);
         animator.runtimeAnimatorController = animatorOverride;
         string animClipPath = elementalAnimPath + ElementalId;

@@ -242,4 +242,11 @@ public class UI_AdvancedOptions : MonoBehaviour
             resetGamePanel.SetActive(true);
         }
     }
+
+    // Confirm button of the reset game panel
+    public void ConfirmResetGame()
+    {
+        PlayerManager.Instance.ResetGame();
+        resetGamePanel.SetActive(false);
+    }
 }

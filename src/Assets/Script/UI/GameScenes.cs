@@ -1,0 +1,2 @@
+// Build indexes of the game's scenes
+public enum GameScenes { MAIN = 1 };
