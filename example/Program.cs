@@ -52,7 +52,7 @@ public static class Game
         canvas.fadeImageAnimator = canvas.fadeImage.gameObject.AddComponent<Animator>();
     }
 
-    public static void Managers()
+    public static PlayerManager Managers()
     {
         GameObject player = New("PlayerManager");
         var scenes = player.AddComponent<SceneDataList>();
@@ -100,6 +100,7 @@ public static class Game
         tooltipManager.tooltipBox = New("TooltipBox", tooltip.transform);
         tooltipManager.textComponent = New("TooltipText", tooltipManager.tooltipBox.transform).AddComponent<TextMeshProUGUI>();
         New("Steam").AddComponent<SteamIntegration>();
+        return manager;
     }
 
     public static MusicPlayerBT MusicPlayer()

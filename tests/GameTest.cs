@@ -47,7 +47,7 @@ public abstract class GameTest : IDisposable
     /// <summary>The managers of the loading scene, awake and started.</summary>
     protected static void Managers()
     {
-        Host.Build(Game.Managers);
+        Host.Build(() => Game.Managers());
         Host.Step();
     }
 
@@ -97,6 +97,13 @@ public abstract class GameTest : IDisposable
     protected static T UI<T>(string name, Transform parent = null) where T : Component
     {
         return Wire(Game.New(name, parent).AddComponent<T>());
+    }
+
+    /// <summary>The user types a text and ends the edit.</summary>
+    protected static void EndEdit(TMP_InputField field, string text)
+    {
+        field.text = text;
+        field.onEndEdit.Invoke(text);
     }
 
     protected static T Field<T>(object target, string name) { return Game.Get<T>(target, name); }
