@@ -9,6 +9,7 @@ using Steamworks;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -69,13 +70,13 @@ public abstract class GameTest : IDisposable
     }
 
     /// <summary>Fills each scene reference a component leaves empty with a child object holding it.</summary>
-    protected static T Wire<T>(T component) where T : Component
+    protected static T Wire<T>(T component, params string[] leaveEmpty) where T : Component
     {
         for (Type t = component.GetType(); t != null && t.Assembly != typeof(Component).Assembly; t = t.BaseType)
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(component) as UnityEngine.Object != null) continue;
+                if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.GetValue(component) as UnityEngine.Object != null || Array.IndexOf(leaveEmpty, f.Name) >= 0) continue;
                 Type ft = f.FieldType;
                 if (ft == typeof(GameObject)) f.SetValue(component, Game.New(f.Name, component.transform));
                 else if (typeof(Transform).IsAssignableFrom(ft)) f.SetValue(component, Game.New(f.Name, component.transform).transform);
@@ -91,6 +92,32 @@ public abstract class GameTest : IDisposable
         if (c is TMP_InputField input) input.textComponent = Game.New("Text", c.transform).AddComponent<TextMeshProUGUI>();
         if (c is TMP_Dropdown dropdown) dropdown.captionText = Game.New("Caption", c.transform).AddComponent<TextMeshProUGUI>();
         return c;
+    }
+
+    protected static Button Button<T>(string name) where T : Component
+    {
+        var button = UI<Button>(name);
+        Wire(button.gameObject.AddComponent<T>());
+        return button;
+    }
+
+    protected static GameObject ButtonPrefab<T>(string name) where T : Component
+    {
+        GameObject prefab = Host.NewPrefab(name);
+        prefab.AddComponent<Button>();
+        Wire(prefab.AddComponent<T>());
+        return prefab;
+    }
+
+    protected static CameraDrag RoomCamera()
+    {
+        GameObject manager = Game.New("CameraManager");
+        manager.tag = "CameraManager";
+        var drag = manager.AddComponent<CameraDrag>();
+        GameObject camera = Game.New("Main Camera");
+        camera.tag = "MainCamera";
+        drag.mainCamera = camera.AddComponent<Camera>();
+        return drag;
     }
 
     /// <summary>A UI object with a component, wired.</summary>

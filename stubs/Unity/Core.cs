@@ -17,7 +17,14 @@ namespace UnityEngine
     {
         [NotCloned] internal bool destroyed;
         [NotCloned] internal float destroyAt = -1f;
-        public string name;
+        [NotCloned] private string objectName;
+
+        // a component's name is its object's name
+        public string name
+        {
+            get { return this is Component c && c.go != null ? c.go.name : objectName; }
+            set { if (this is Component c && c.go != null) c.go.name = value; else objectName = value; }
+        }
 
         public static bool operator ==(Object a, Object b)
         {
