@@ -33,7 +33,13 @@ public abstract class GameTest : IDisposable
         Game.SetUp();
     }
 
-    public void Dispose() { CleanUp(); }
+    public void Dispose()
+    {
+        // what Unity would have logged as an exception fails the test
+        var errors = new System.Collections.Generic.List<Exception>(Host.Errors);
+        CleanUp();
+        Assert.Empty(errors);
+    }
 
     private static void CleanUp()
     {
@@ -123,7 +129,9 @@ public abstract class GameTest : IDisposable
     /// <summary>A UI object with a component, wired.</summary>
     protected static T UI<T>(string name, Transform parent = null) where T : Component
     {
-        return Wire(Game.New(name, parent).AddComponent<T>());
+        T component = null;
+        Host.Build(() => component = Wire(Game.New(name, parent).AddComponent<T>()));
+        return component;
     }
 
     /// <summary>The user types a text and ends the edit.</summary>

@@ -62,7 +62,7 @@ public class LevelTests : GameTest
     {
         LevelUI();
         Player.SetFocusMode(false);
-        var options = Game.New("Options").AddComponent<UI_OptionPanel>();
+        var options = UI<UI_OptionPanel>("Options");
 
         options.AddXP();
 
@@ -80,7 +80,7 @@ public class LevelTests : GameTest
     public void SpendCoinsRefusedWithoutEnough()
     {
         LevelUI();
-        Game.New("Options").AddComponent<UI_OptionPanel>().AddCoins();
+        UI<UI_OptionPanel>("Options").AddCoins();
         Assert.False(Player.SpendCoins(14));
         Assert.Equal(13, Player.GetPlayerCoins());
         Assert.True(Player.SpendCoins(13));

@@ -16,9 +16,9 @@ public class ShopTests : GameTest
             RoomCamera();
             room = UI<RoomObjectManagerOptimized>("Room");
             room.ObjectShelf.gameObject.AddComponent<PreviewRoomObject>();
-            shop = UI<UI_ObjectPanel>("FurniturePanel");
-            shop.PanelPurchase = UI<UI_PurchasePanel>("PurchasePanel", shop.transform);
-            Wire(shop.PanelPurchase, "outfitPanel").objectPanel = shop;
+            shop = Wire(Game.New("FurniturePanel").AddComponent<UI_ObjectPanel>(), "PanelPurchase");
+            shop.PanelPurchase = Wire(Game.New("PurchasePanel", shop.transform).AddComponent<UI_PurchasePanel>(), "outfitPanel");
+            shop.PanelPurchase.objectPanel = shop;
             shop.UI_ObjectPrefab = ButtonPrefab<UI_Object>("ObjectButton");
             shop.buttonCategory = new Button[12];
             shop.library.Category = new List<CollectibleCategory>();
