@@ -316,6 +316,7 @@ namespace UnityEngine
                 clone.transform.parentRef = null;
                 clone.transform.localPosition = source.transform.localPosition;
                 if (parent != null) clone.transform.SetParent(parent, false);
+                else { Host.roots.Add(clone); clone.sceneHandle = SceneManager.activeHandle; }
                 if (position.HasValue && worldSpace) clone.transform.position = position.Value;
             }
             finally { Host.suspend--; }
