@@ -36,12 +36,11 @@ public class ES3Settings
 
 public static class ES3
 {
-    public enum Location { File, PlayerPrefs, InternalMS, Resources, Cache }
-    public enum EncryptionType { None, AES }
+    public enum Location { File }
+    public enum EncryptionType { None }
 
     private static readonly JsonSerializerOptions Options = new JsonSerializerOptions { IncludeFields = true };
 
-    public static void Save<T>(string key, T value) { Save(key, value, new ES3Settings()); }
     public static void Save<T>(string key, T value, string filePath) { Save(key, value, new ES3Settings(filePath)); }
     public static void Save<T>(string key, T value, ES3Settings settings)
     {
@@ -56,7 +55,6 @@ public static class ES3
         File.WriteAllText(settings.FullPath, file.ToJsonString());
     }
 
-    public static T Load<T>(string key) { return Load<T>(key, new ES3Settings()); }
     public static T Load<T>(string key, string filePath) { return Load<T>(key, new ES3Settings(filePath)); }
     public static T Load<T>(string key, ES3Settings settings)
     {
@@ -72,7 +70,6 @@ public static class ES3
         }
     }
 
-    public static bool KeyExists(string key) { return KeyExists(key, new ES3Settings()); }
     public static bool KeyExists(string key, string filePath) { return KeyExists(key, new ES3Settings(filePath)); }
     public static bool KeyExists(string key, ES3Settings settings)
     {

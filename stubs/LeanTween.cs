@@ -5,7 +5,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum LeanTweenType { notUsed, linear, easeOutQuad, easeInQuad, easeInOutQuad, easeOutBack, easeShake }
+public enum LeanTweenType { linear, easeOutQuad, easeInQuad, easeShake }
 
 public class LTDescr
 {

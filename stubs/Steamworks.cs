@@ -13,7 +13,6 @@ namespace Steamworks
 
         public static void Init(uint appid, bool asyncCallbacks = true) { IsValid = true; }
         public static void RunCallbacks() { CallbacksRun++; }
-        public static void Shutdown() { IsValid = false; }
         /// <summary>HOST-SIDE: forgets the achievements unlocked so far.</summary>
         public static void ResetAchievements() { Unlocked.Clear(); }
     }

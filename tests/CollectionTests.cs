@@ -104,21 +104,21 @@ public class CollectionTests : GameTest
         // 50 + 250 XP: level 1 -> 2 (100), 2 -> 3 (150), 50 left
         Assert.Equal(xp + 250 - 100 - 150, Player.GetPlayerXP());
         Assert.Equal(3, Player.GetPlayerLevel());
-        Assert.True(ES3.Load<bool[]>("elementalList")[1]);
+        Assert.True(ES3.Load<bool[]>("elementalList", "SaveFile.es3")[1]);
         UI_ElementalButton button = panel.objectContainer.GetChild(1).GetComponent<UI_ElementalButton>();
         Assert.Equal("Ember", button.textName.text);
 
         button.GetComponent<Button>().onClick.Invoke();
         Assert.Equal("A warm spark", panel.elementalDescription.text);
         Assert.True(button.SelectedImage.activeSelf);
-        Assert.Equal(1, ES3.Load<int>("selectedElemental"));
+        Assert.Equal(1, ES3.Load<int>("selectedElemental", "SaveFile.es3"));
         Assert.Equal(1, inRoom.ElementalId);
         Assert.True(inRoom.GetComponent<SpriteRenderer>().enabled);
         Assert.Equal("anim_elemental_1", ((AnimatorOverrideController)inRoom.GetComponent<Animator>().runtimeAnimatorController)["anim_elemental_inRoom"].name);
 
         panel.ButtonHideElemental();
         Assert.False(inRoom.GetComponent<SpriteRenderer>().enabled);
-        Assert.Equal(-1, ES3.Load<int>("selectedElemental"));
+        Assert.Equal(-1, ES3.Load<int>("selectedElemental", "SaveFile.es3"));
     }
 
     // An elemental not found yet shows as unknown and its button selects nothing

@@ -11,12 +11,12 @@ public class SaveTests : GameTest
     [Fact]
     public void BackupsAreCappedAndDeleted()
     {
-        ES3.Save("level", 4);
+        ES3.Save("level", 4, "SaveFile.es3");
         for (int i = 0; i < 12; i++) { SaveBackupManager.CreateBackup(); Thread.Sleep(5); }
         Assert.Equal(10, Directory.GetFiles(Backups, "SaveFile_*.es3").Length);
 
         SaveBackupManager.CreatePreUpdateBackup();
-        ES3.Save("level", 5);
+        ES3.Save("level", 5, "SaveFile.es3");
         SaveBackupManager.CreatePreUpdateBackup();
         Assert.Equal(4, ES3.Load<int>("level", "preUpdateBackup.es3"));
 
@@ -34,11 +34,11 @@ public class SaveTests : GameTest
         ES3.Save("level", 8, Path.Combine(Backups, "SaveFile_newer.es3"));
         Thread.Sleep(20);
         ES3.Save("level", 0, Path.Combine(Backups, "SaveFile_newest_bad.es3"));
-        ES3.Save("level", 0);
+        ES3.Save("level", 0, "SaveFile.es3");
 
         SaveRecoveryManager.CheckSaveIntegrity(Settings);
 
-        Assert.Equal(8, ES3.Load<int>("level"));
+        Assert.Equal(8, ES3.Load<int>("level", "SaveFile.es3"));
     }
 
     // A corrupt save with no backup is reset to the defaults, and the game starts from them
@@ -52,14 +52,14 @@ public class SaveTests : GameTest
         Assert.Equal(1, Player.GetPlayerLevel());
         Assert.Equal(3, Player.GetPlayerCoins());
         Assert.Equal(25, Player.GetTimerDuration());
-        Assert.Equal(120f, ES3.Load<float>("travelInterval"));
+        Assert.Equal(120f, ES3.Load<float>("travelInterval", "SaveFile.es3"));
     }
 
     // SafeLoad gives the default for a missing key and for a value of the wrong type
     [Fact]
     public void SafeLoadFallsBackToDefault()
     {
-        ES3.Save("name", "Ithya");
+        ES3.Save("name", "Ithya", "SaveFile.es3");
         Assert.Equal(9, SaveUtils.SafeLoad("missing", 9, Settings));
         Assert.Equal(9, SaveUtils.SafeLoad("name", 9, Settings));
         Assert.Equal("Ithya", SaveUtils.SafeLoad("name", "", Settings));

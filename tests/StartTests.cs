@@ -15,7 +15,7 @@ public class StartTests : GameTest
         Boot();
 
         Assert.Equal("Scene_Oltak_Home_Desk", SceneManager.GetActiveScene().name);
-        Assert.Equal(1, ES3.Load<int>("level"));
+        Assert.Equal(1, ES3.Load<int>("level", "SaveFile.es3"));
         Assert.Single(Directory.GetFiles(Path.Combine(DataPath, "Backups"), "SaveFile_*.es3"));
         Assert.Equal(60, Application.targetFrameRate);
         Assert.Equal(Weather.snow, WeatherManager.Instance.GetCurrentWeather());
@@ -24,9 +24,9 @@ public class StartTests : GameTest
         Assert.Equal("Study Beats 1", Field<AudioSource>(MusicPlayerBT.Instance, "m_AudioSource").clip.name);
         Assert.Empty(Host.Errors);
 
-        ES3.Save("coins", 42);
-        ES3.Save("targetFPS", 30);
-        ES3.Save("selectedLanguage", "French");
+        ES3.Save("coins", 42, "SaveFile.es3");
+        ES3.Save("targetFPS", 30, "SaveFile.es3");
+        ES3.Save("selectedLanguage", "French", "SaveFile.es3");
         Host.Reset();
         Game.SetUp();
         Boot();

@@ -51,8 +51,8 @@ public class TaskTests : GameTest
         Assert.True(Task(panel, 0).taskCompleteUI.activeSelf);
         Assert.False(Task(panel, 0).inputField.interactable);
         Assert.True(Player.IsAchievementUnlocked("ACH_TASK"));
-        Assert.Equal(1, ES3.Load<int>("currentDailyTask"));
-        Assert.Equal("Read chapter 3", ES3.Load<List<DailyTaskData>>("dailyTasks")[0].completedTaskIds[0]);
+        Assert.Equal(1, ES3.Load<int>("currentDailyTask", "SaveFile.es3"));
+        Assert.Equal("Read chapter 3", ES3.Load<List<DailyTaskData>>("dailyTasks", "SaveFile.es3")[0].completedTaskIds[0]);
         panel.gameObject.SetActive(false);
 
         Relaunch();

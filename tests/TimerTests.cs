@@ -58,7 +58,7 @@ public class TimerTests : GameTest
         Assert.False(countdown.gameObject.activeSelf);
         Assert.True(timer.buttonOpenPanel.activeSelf);
         Assert.True(Player.IsAchievementUnlocked("ACH_TIMER"));
-        Assert.True(ES3.Load<System.Collections.Generic.List<DailyTaskData>>("dailyTasks")[0].focusTimeInMinutes > 0.03f);
+        Assert.True(ES3.Load<System.Collections.Generic.List<DailyTaskData>>("dailyTasks", "SaveFile.es3")[0].focusTimeInMinutes > 0.03f);
     }
 
     // Job 3: counting up reaches the set limit, then ends the same way
@@ -105,7 +105,7 @@ public class TimerTests : GameTest
         Assert.True(popup.gameObject.activeSelf);
         Assert.Equal("+120 XP", popup.textXP.text);
         Assert.Equal(level + 1, Player.GetPlayerLevel());
-        Assert.Equal(1, ES3.Load<int>("pomodoroDuration"));
+        Assert.Equal(1, ES3.Load<int>("pomodoroDuration", "SaveFile.es3"));
     }
 
     // Job 5: the stopwatch counts up and gives 2 XP each whole minute

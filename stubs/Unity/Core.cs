@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -63,7 +62,6 @@ namespace UnityEngine
     {
         [NotCloned] internal readonly List<Component> components = new List<Component>();
         [NotCloned] internal bool keepOnLoad;
-        [NotCloned] internal int sceneHandle;
         [NotCloned] internal bool holder;
         private bool active = true;
         public string tag = "Untagged";
@@ -77,7 +75,6 @@ namespace UnityEngine
             transform = new RectTransform();
             transform.gameObject = this;
             components.Add(transform);
-            sceneHandle = SceneManager.activeHandle;
             Host.roots.Add(this);
         }
 
@@ -92,7 +89,6 @@ namespace UnityEngine
             }
         }
         public GameObject gameObject { get { return this; } }
-        public Scene scene { get { return SceneManager.SceneFor(transform.root.gameObject.sceneHandle); } }
 
         public void SetActive(bool value)
         {
@@ -198,7 +194,6 @@ namespace UnityEngine
             parentRef.children.Insert(Mathf.Clamp(index, 0, parentRef.children.Count), this);
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Vector3 position
@@ -215,7 +210,7 @@ namespace UnityEngine
             else Host.roots.Remove(go);
             parentRef = newParent;
             if (newParent != null) newParent.children.Add(this);
-            else { Host.roots.Add(go); go.sceneHandle = SceneManager.activeHandle; }
+            else Host.roots.Add(go);
             if (worldPositionStays) position = world;
             Host.Refresh(go);
         }
@@ -249,13 +244,11 @@ namespace UnityEngine
             return co;
         }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-        public void StopAllCoroutines() { foreach (Coroutine c in Host.coroutines) if (c.owner == (object)this) c.done = true; }
 
         public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = -1f }); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate }); }
         public void CancelInvoke() { Host.invokes.RemoveAll(i => i.owner == (object)this); }
         public void CancelInvoke(string methodName) { Host.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Host.invokes.Exists(i => i.owner == (object)this && i.method == methodName); }
     }
 
     public class YieldInstruction { }
@@ -316,7 +309,7 @@ namespace UnityEngine
                 clone.transform.parentRef = null;
                 clone.transform.localPosition = source.transform.localPosition;
                 if (parent != null) clone.transform.SetParent(parent, false);
-                else { Host.roots.Add(clone); clone.sceneHandle = SceneManager.activeHandle; }
+                else Host.roots.Add(clone);
                 if (position.HasValue && worldSpace) clone.transform.position = position.Value;
             }
             finally { Host.suspend--; }

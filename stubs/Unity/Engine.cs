@@ -10,9 +10,9 @@ using System.Text.Json.Nodes;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None, Backspace, Return, KeypadEnter, Escape, Space }
-    public enum CursorMode { Auto, ForceSoftware }
-    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, MaximizedWindow, Windowed }
+    public enum KeyCode { None, Backspace, Return, KeypadEnter }
+    public enum CursorMode { Auto }
+    public enum FullScreenMode { ExclusiveFullScreen, FullScreenWindow, Windowed }
 
     public static class Input
     {
@@ -77,12 +77,11 @@ namespace UnityEngine
 
     public class Collider2D : Behaviour
     {
-        public Vector2 offset;
         public Vector2 size = new Vector2(1f, 1f);
 
         internal bool Holds(Vector2 point)
         {
-            Vector2 c = (Vector2)transform.position + offset;
+            Vector2 c = transform.position;
             return Math.Abs(point.x - c.x) <= size.x / 2f && Math.Abs(point.y - c.y) <= size.y / 2f;
         }
     }
@@ -120,6 +119,7 @@ namespace UnityEngine
     public static class Cursor
     {
         public static bool visible = true;
+        /// <summary>HOST-SIDE: the cursor last set.</summary>
         public static Texture2D current { get; private set; }
         public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { current = texture; }
     }

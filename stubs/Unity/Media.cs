@@ -9,12 +9,10 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length { get; private set; }
-        public int samples { get; private set; }
-        public int frequency { get; private set; }
 
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
         {
-            return new AudioClip { name = name, samples = lengthSamples, frequency = frequency, length = (float)lengthSamples / frequency };
+            return new AudioClip { name = name, length = (float)lengthSamples / frequency };
         }
     }
 
@@ -22,7 +20,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool loop;
         public float time;
         public bool isPlaying { get; private set; }
 
@@ -37,7 +34,7 @@ namespace UnityEngine
             if (time >= clip.length)
             {
                 time = 0f;
-                isPlaying = loop;
+                isPlaying = false;
             }
         }
     }
@@ -78,12 +75,11 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        /// <summary>The state or trigger last asked for.</summary>
+        /// <summary>HOST-SIDE: the state or trigger last asked for.</summary>
         public string currentState { get; private set; }
-        public float normalizedTime { get; private set; }
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { currentState = stateName; this.normalizedTime = normalizedTime; }
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { this.normalizedTime = normalizedTime; }
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { currentState = stateName; }
+        public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { }
         public void SetTrigger(string name) { currentState = name; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -115,6 +111,7 @@ namespace UnityEngine.Audio
     {
         private readonly Dictionary<string, float> values = new Dictionary<string, float>();
         public bool SetFloat(string name, float value) { values[name] = value; return true; }
+        /// <summary>HOST-SIDE: reads back a value set by SetFloat.</summary>
         public bool GetFloat(string name, out float value) { return values.TryGetValue(name, out value); }
     }
 }
@@ -136,7 +133,6 @@ namespace UnityEngine.Video
         public bool isPlaying { get; private set; }
 
         public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; time = 0; }
 
         private void OnEnable() { if (playOnAwake) Play(); }
 

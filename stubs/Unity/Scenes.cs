@@ -14,7 +14,6 @@ namespace UnityEngine.SceneManagement
         internal int handle;
         public int buildIndex { get; internal set; }
         public string name { get; internal set; }
-        public bool IsValid() { return handle != 0; }
     }
 
     public static class SceneManager
@@ -27,7 +26,6 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
 
-        internal static int activeHandle = 1;
         private static int nextHandle = 2;
         private static Scene active = new Scene { handle = 1, buildIndex = -1, name = "" };
         private static readonly List<Scene> loaded = new List<Scene> { active };
@@ -47,12 +45,6 @@ namespace UnityEngine.SceneManagement
             var op = new AsyncOperation();
             pending.Add((Check(sceneBuildIndex), mode, op));
             return op;
-        }
-
-        internal static Scene SceneFor(int handle)
-        {
-            foreach (Scene s in loaded) if (s.handle == handle) return s;
-            return default;
         }
 
         private static int IndexOf(string name)
@@ -95,12 +87,9 @@ namespace UnityEngine.SceneManagement
             }
             var scene = new Scene { handle = nextHandle++, buildIndex = index, name = BuildScenes[index] };
             loaded.Add(scene);
-            int previous = activeHandle;
-            activeHandle = scene.handle;
             if (mode == LoadSceneMode.Single) active = scene;
             if (SceneBuilders.TryGetValue(scene.name, out Action build)) Host.Build(build);
             else Host.Build(() => { });
-            if (mode == LoadSceneMode.Additive) activeHandle = previous;
             sceneLoaded?.Invoke(scene, mode);
         }
 
@@ -110,7 +99,6 @@ namespace UnityEngine.SceneManagement
             loaded.Clear();
             active = new Scene { handle = 1, buildIndex = -1, name = "" };
             loaded.Add(active);
-            activeHandle = 1;
             sceneLoaded = null;
             sceneUnloaded = null;
         }

@@ -33,7 +33,6 @@ namespace UnityEngine
     {
         public float alpha = 1f;
         public bool blocksRaycasts = true;
-        public bool interactable = true;
     }
 
     public class Canvas : Behaviour
@@ -198,8 +197,6 @@ namespace TMPro
 
         public bool isFocused { get { return focused == (object)this && isActiveAndEnabled; } }
         public void Select() { focused = this; }
-        /// <summary>HOST-SIDE: the field loses the focus (a click elsewhere).</summary>
-        public void DeactivateInputField() { if (focused == (object)this) focused = null; }
     }
 
     public class TMP_Dropdown : Selectable
