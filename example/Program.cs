@@ -29,7 +29,8 @@ public static class Game
         PlayerManager player = PlayerManager.Instance;
         Console.WriteLine("[Example] scene " + SceneManager.GetActiveScene().name + ", level " + player.GetPlayerLevel() + ", XP " + player.GetPlayerXP()
             + ", coins " + player.GetPlayerCoins() + ", weather " + WeatherManager.Instance.GetCurrentWeather()
-            + ", FPS " + Application.targetFrameRate + ", music " + Get<AudioSource>(MusicPlayerBT.Instance, "m_AudioSource").clip?.name);
+            + ", FPS " + Application.targetFrameRate + ", ambient " + Get<AudioSource>(AudioManager.Instance, "AmbientSource").clip?.name
+            + ", music " + Get<AudioSource>(MusicPlayerBT.Instance, "m_AudioSource").clip?.name);
     }
 
     public static void SetUp()
