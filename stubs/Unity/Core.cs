@@ -52,10 +52,10 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.keepOnLoad = true;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return Cloner.Instantiate(original, null, null, false); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return Cloner.Instantiate(original, parent, null, false); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Cloner.Instantiate(original, null, position, true); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return Cloner.Instantiate(original, parent, position, true); }
+        public static T Instantiate<T>(T original) where T : Object { return Cloner.Instantiate(original, null, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return Cloner.Instantiate(original, parent, null); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return Cloner.Instantiate(original, null, position); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return Cloner.Instantiate(original, parent, position); }
     }
 
     public sealed class GameObject : Object
@@ -130,7 +130,7 @@ namespace UnityEngine
         }
         private static void Collect<T>(GameObject go, List<T> list, bool includeInactive)
         {
-            if (!includeInactive && !go.activeInHierarchy && !go.holder && go.transform.parent != null) return;
+            if (!includeInactive && !go.activeInHierarchy) return;
             foreach (Component c in go.components) if (!c.destroyed && c is T t) list.Add(t);
             foreach (Transform child in go.transform.children) Collect(child.gameObject, list, includeInactive);
         }
@@ -293,7 +293,7 @@ namespace UnityEngine
     {
         private static readonly Assembly StandIn = typeof(Object).Assembly;
 
-        internal static T Instantiate<T>(T original, Transform parent, Vector3? position, bool worldSpace) where T : Object
+        internal static T Instantiate<T>(T original, Transform parent, Vector3? position) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
             if (source == null) throw new ArgumentException("The Object you want to instantiate is null.");
@@ -306,11 +306,9 @@ namespace UnityEngine
                 foreach (var pair in new List<KeyValuePair<object, object>>(map))
                     if (pair.Key is Component c) CopyFields(c, pair.Value, map);
                 clone.name = source.name + "(Clone)";
-                clone.transform.parentRef = null;
-                clone.transform.localPosition = source.transform.localPosition;
                 if (parent != null) clone.transform.SetParent(parent, false);
                 else Host.roots.Add(clone);
-                if (position.HasValue && worldSpace) clone.transform.position = position.Value;
+                if (position.HasValue) clone.transform.position = position.Value;
             }
             finally { Host.suspend--; }
             Host.Refresh(clone);
