@@ -63,6 +63,15 @@ public class CollectionTests : GameTest
         Assert.Equal(0, Player.GetCurrentOutfit());
     }
 
+    // The elementals panel with its data and button prefab (a CameraManager must be in the scene)
+    private static UI_ElementalsPanel ElementalsPanel(params Elemental[] elementals)
+    {
+        UI_ElementalsPanel panel = UI<UI_ElementalsPanel>("ElementalsPanel");
+        panel.elementalData.Elementals = new List<Elemental>(elementals);
+        panel.UI_elementalButtonPrefab = ButtonPrefab<UI_ElementalButton>("ElementalButton");
+        return panel;
+    }
+
     // Job 14: a click on an elemental finds it (+250 XP, saved); the panel shows it; the room shows the selected one
     [Fact]
     public void ElementalFoundSelectedAndHidden()
@@ -80,12 +89,7 @@ public class CollectionTests : GameTest
             Host.SetField(found, "clickableLayerMask", (LayerMask)(1 << 8));
             found.gameObject.AddComponent<BoxCollider2D>();
             found.transform.position = new Vector3(2f, 1f, 0f);
-            panel = UI<UI_ElementalsPanel>("ElementalsPanel");
-            panel.elementalData.Elementals = new List<Elemental>
-            {
-                new Elemental { elementalName = "Pebble" }, new Elemental { elementalName = "Ember", elementalDescription = "A warm spark" }, new Elemental { elementalName = "Drop" }
-            };
-            panel.UI_elementalButtonPrefab = ButtonPrefab<UI_ElementalButton>("ElementalButton");
+            panel = ElementalsPanel(new Elemental { elementalName = "Pebble" }, new Elemental { elementalName = "Ember", elementalDescription = "A warm spark" }, new Elemental { elementalName = "Drop" });
             GameObject room = Game.New("ElementalInRoom");
             room.AddComponent<Animator>();
             room.AddComponent<SpriteRenderer>();
@@ -130,9 +134,7 @@ public class CollectionTests : GameTest
         Host.Build(() =>
         {
             RoomCamera();
-            panel = UI<UI_ElementalsPanel>("ElementalsPanel");
-            panel.elementalData.Elementals = new List<Elemental> { new Elemental { elementalName = "Pebble" }, new Elemental { elementalName = "Ember" } };
-            panel.UI_elementalButtonPrefab = ButtonPrefab<UI_ElementalButton>("ElementalButton");
+            panel = ElementalsPanel(new Elemental { elementalName = "Pebble" }, new Elemental { elementalName = "Ember" });
         });
         Host.Run(0.1f);
         UI_ElementalButton button = panel.objectContainer.GetChild(1).GetComponent<UI_ElementalButton>();

@@ -65,11 +65,17 @@ public abstract class GameTest : IDisposable
         Host.Run(2f);
     }
 
-    /// <summary>Closes the game and opens it again from its save (the singletons start over).</summary>
-    protected static void Relaunch(Action scene = null)
+    /// <summary>Closes the game: a fresh engine with the build's scenes, the save kept.</summary>
+    protected static void CloseGame()
     {
         Host.Reset();
         Game.SetUp();
+    }
+
+    /// <summary>Closes the game and opens it again from its save (the singletons start over).</summary>
+    protected static void Relaunch(Action scene = null)
+    {
+        CloseGame();
         Managers();
         if (scene != null) Host.Build(scene);
         Host.Step();

@@ -27,8 +27,7 @@ public class StartTests : GameTest
         ES3.Save("coins", 42, "SaveFile.es3");
         ES3.Save("targetFPS", 30, "SaveFile.es3");
         ES3.Save("selectedLanguage", "French", "SaveFile.es3");
-        Host.Reset();
-        Game.SetUp();
+        CloseGame();
         Boot();
 
         Assert.Equal(42, Player.GetPlayerCoins());

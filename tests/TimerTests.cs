@@ -154,8 +154,7 @@ public class TimerTests : GameTest
         countdown.closeButton.onClick.Invoke();
         Assert.False(countdown.gameObject.activeSelf);
 
-        Host.Reset();
-        Game.SetUp();
+        CloseGame();
         TimerScene();
         Assert.Equal("01", timer.minutesInput.text);
         Assert.Equal("30", timer.secondsInput.text);
