@@ -65,6 +65,7 @@ public class OptionTests : GameTest
         advanced.isShowSafeForStream.isOn = false;
         advanced.showClock.isOn = true;
         advanced.PlaylistCompleteDropdown.value = 2;
+        Player.SetTargetFPS(30, true);
         Assert.True(clock.Clock.activeSelf);
         Host.Step();
         Assert.Equal(System.DateTime.Now.ToString("HH:mm"), clock.clockText.text);
@@ -75,6 +76,8 @@ public class OptionTests : GameTest
 
         Relaunch();
         advanced = Advanced();
+        clock = UI<UI_Clock>("Clock");
+        Host.Step();
         Assert.Equal(0, advanced.intervalTravelDropdown.value);
         Assert.False(advanced.isRandomWeatherToggle.isOn);
         Assert.True(advanced.isRandomPlaylistToggle.isOn);
@@ -91,6 +94,19 @@ public class OptionTests : GameTest
         Assert.False(advanced.resetGamePanel.activeSelf);
         Assert.Equal(3, Player.GetPlayerCoins());
         Assert.Equal(120f, Player.GetTravelInterval());
+        // the running game follows the defaults at once
+        Assert.Equal(120f, TravelMode.Instance.interval);
+        Assert.False(clock.Clock.activeSelf);
+        Assert.Equal(60, Application.targetFrameRate);
+        Assert.Equal(0, QualitySettings.vSyncCount);
+        Assert.Equal(2, advanced.intervalTravelDropdown.value);
+        Assert.True(advanced.isRandomWeatherToggle.isOn);
+        Assert.False(advanced.isRandomPlaylistToggle.isOn);
+        Assert.True(advanced.isPassiveXP.isOn);
+        Assert.True(advanced.isFocusMode.isOn);
+        Assert.True(advanced.isShowSafeForStream.isOn);
+        Assert.False(advanced.showClock.isOn);
+        Assert.Equal(0, advanced.PlaylistCompleteDropdown.value);
         Assert.Empty(Directory.GetFiles(Path.Combine(DataPath, "Backups")));
     }
 

@@ -185,6 +185,11 @@ public class PlayerManager : MonoBehaviour
         onReceiveCoins.Invoke();
         onRoomObjectChange.Invoke();
         onOutfitChange.Invoke();
+        onElementalSelection.Invoke();
+        onTravelIntervalChange.Invoke();
+        onChageStreamTag.Invoke();
+        onShowClock.Invoke();
+        FrameRateConfig.ApplySavedFrameRate();
     }
 
     // ---------- XP, level, coins ----------

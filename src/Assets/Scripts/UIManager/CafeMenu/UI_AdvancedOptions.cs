@@ -248,5 +248,15 @@ public class UI_AdvancedOptions : MonoBehaviour
     {
         PlayerManager.Instance.ResetGame();
         resetGamePanel.SetActive(false);
+
+        // the controls show the new game's settings, as Start reads them
+        PopulateTravelDropdown();
+        isRandomWeatherToggle.isOn = PlayerManager.Instance.GetIsRandomWeather();
+        isRandomPlaylistToggle.isOn = PlayerManager.Instance.IsRandomPlaylist();
+        isPassiveXP.isOn = PlayerManager.Instance.IsPassiveXP();
+        isFocusMode.isOn = PlayerManager.Instance.IsFocusMode();
+        isShowSafeForStream.isOn = PlayerManager.Instance.IsShowSafeForStream();
+        showClock.isOn = PlayerManager.Instance.IsShwoClock();
+        PopulatePlaylistCompleteDropdown();
     }
 }
