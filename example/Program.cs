@@ -72,7 +72,9 @@ public static class Game
         var audioManager = audio.AddComponent<AudioManager>();
         foreach (string source in new[] { "MusicSource", "AmbientSource", "WeatherSource", "UISource", "ExtraSource", "AlarmSource" })
         {
-            Host.SetField(audioManager, source, New(source, audio.transform).AddComponent<AudioSource>());
+            var audioSource = New(source, audio.transform).AddComponent<AudioSource>();
+            audioSource.loop = source == "AmbientSource" || source == "WeatherSource" || source == "ExtraSource";
+            Host.SetField(audioManager, source, audioSource);
         }
         audioManager.UISounds = Sounds(UISounds);
         audioManager.WeatherSounds = Sounds(WeatherSounds);
@@ -100,7 +102,7 @@ public static class Game
         var tooltipManager = tooltip.AddComponent<TooltipManager>();
         tooltipManager.tooltipBox = New("TooltipBox", tooltip.transform);
         tooltipManager.textComponent = New("TooltipText", tooltipManager.tooltipBox.transform).AddComponent<TextMeshProUGUI>();
-        New("Steam").AddComponent<SteamIntegration>();
+        New("Steam", player.transform).AddComponent<SteamIntegration>(); // kept across scenes with the player
         return manager;
     }
 

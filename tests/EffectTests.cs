@@ -75,7 +75,7 @@ public class EffectTests : GameTest
         Assert.All(clones, c => Assert.True(c == null));
     }
 
-    // Clicks toggle lights and objects, sprites squash and shake back; animations play and return to idle
+    // Clicks toggle lights and objects, sprites squash and shake back; animations play (from a random frame) and return to idle
     [Fact]
     public void ClicksAndAnimations()
     {
@@ -110,6 +110,7 @@ public class EffectTests : GameTest
         var found = Effect<ElementalFoundAnim>("Sparkles", Vector3.zero);
         found.gameObject.AddComponent<Animator>().runtimeAnimatorController = coffee.animator.runtimeAnimatorController;
         var frames = Effect<RandomStartFrameAnimation>("Torch", Vector3.zero, f => f.animationStateName = "burn");
+        var windmill = Effect<RandomFrameAnimation>("Windmill", Vector3.zero, f => f.gameObject.AddComponent<Animator>());
         Host.Step();
 
         lamp.gameObject.SendMessage("OnMouseDown");
@@ -128,6 +129,8 @@ public class EffectTests : GameTest
         Assert.InRange(flicker.light2D.intensity, flicker.minIntensity, flicker.maxIntensity);
         Assert.True(found == null);
         Assert.Equal("burn", frames.animator.currentState);
+        Assert.NotEqual(0f, frames.animator.normalizedTime);
+        Assert.NotEqual(0f, windmill.GetComponent<Animator>().normalizedTime);
 
         Host.Run(0.55f);
         Assert.True(coffee.IthyaDrinking.activeSelf);

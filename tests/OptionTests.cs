@@ -99,14 +99,9 @@ public class OptionTests : GameTest
         Assert.False(clock.Clock.activeSelf);
         Assert.Equal(60, Application.targetFrameRate);
         Assert.Equal(0, QualitySettings.vSyncCount);
-        Assert.Equal(2, advanced.intervalTravelDropdown.value);
-        Assert.True(advanced.isRandomWeatherToggle.isOn);
-        Assert.False(advanced.isRandomPlaylistToggle.isOn);
-        Assert.True(advanced.isPassiveXP.isOn);
-        Assert.True(advanced.isFocusMode.isOn);
-        Assert.True(advanced.isShowSafeForStream.isOn);
-        Assert.False(advanced.showClock.isOn);
-        Assert.Equal(0, advanced.PlaylistCompleteDropdown.value);
+        Assert.Equal(new[] { 2, 0 }, new[] { advanced.intervalTravelDropdown.value, advanced.PlaylistCompleteDropdown.value });
+        Assert.Equal(new[] { true, false, true, true, true, false }, new[] { advanced.isRandomWeatherToggle.isOn,
+            advanced.isRandomPlaylistToggle.isOn, advanced.isPassiveXP.isOn, advanced.isFocusMode.isOn, advanced.isShowSafeForStream.isOn, advanced.showClock.isOn });
         Assert.Empty(Directory.GetFiles(Path.Combine(DataPath, "Backups")));
     }
 
@@ -118,6 +113,7 @@ public class OptionTests : GameTest
         UI_LanguageDropdown language = UI<UI_LanguageDropdown>("Language");
         Host.Step();
         Assert.Equal(11, language.languageDropdown.options.Count);
+        Assert.Equal("English", language.languageDropdown.captionText.text);
         Assert.Equal("Break", LocalizationManager.GetTranslation("UI.TIMER.BREAK"));
 
         language.languageDropdown.value = 1;

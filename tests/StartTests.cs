@@ -19,9 +19,10 @@ public class StartTests : GameTest
         Assert.Single(Directory.GetFiles(Path.Combine(DataPath, "Backups"), "SaveFile_*.es3"));
         Assert.Equal(60, Application.targetFrameRate);
         Assert.Equal(Weather.snow, WeatherManager.Instance.GetCurrentWeather());
+        Assert.Equal("Study Beats 1", Field<AudioSource>(MusicPlayerBT.Instance, "m_AudioSource").clip.name);
+        Host.Run(2f); // past the end of the 1 s clips: the weather and ambient sources loop
         Assert.Equal("snowSounds", Playing("WeatherSource"));
         Assert.Equal("ambientHome", Playing("AmbientSource"));
-        Assert.Equal("Study Beats 1", Field<AudioSource>(MusicPlayerBT.Instance, "m_AudioSource").clip.name);
         Assert.Empty(Host.Errors);
 
         ES3.Save("coins", 42, "SaveFile.es3");
@@ -37,14 +38,16 @@ public class StartTests : GameTest
         Assert.Equal(2, Directory.GetFiles(Path.Combine(DataPath, "Backups"), "SaveFile_*.es3").Length);
     }
 
-    // Job 24: Steam stand-in started, callbacks run, the home room's achievement unlocked once
+    // Job 24: Steam stand-in started, callbacks run across scenes, the home room's achievement unlocked once
     [Fact]
     public void SteamStartsAndUnlocksAchievement()
     {
         Boot();
 
         Assert.True(SteamClient.IsValid);
-        Assert.True(SteamClient.CallbacksRun > 0);
+        int callbacks = SteamClient.CallbacksRun;
+        Host.Step();
+        Assert.True(SteamClient.CallbacksRun > callbacks); // still run once the home room is loaded
         Assert.True(new Achievement("ACH_OLTAK").State);
         Assert.True(Player.IsAchievementUnlocked("ACH_OLTAK"));
         Assert.False(Player.IsAchievementUnlocked("ACH_TIMER"));

@@ -21,6 +21,7 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public float time;
+        public bool loop;
         public bool isPlaying { get; private set; }
 
         public void Play() { if (clip != null) isPlaying = true; }
@@ -34,7 +35,7 @@ namespace UnityEngine
             if (time >= clip.length)
             {
                 time = 0f;
-                isPlaying = false;
+                isPlaying = loop;
             }
         }
     }
@@ -77,10 +78,13 @@ namespace UnityEngine
         public RuntimeAnimatorController runtimeAnimatorController;
         /// <summary>HOST-SIDE: the state or trigger last asked for.</summary>
         public string currentState { get; private set; }
+        /// <summary>HOST-SIDE: the normalized time the state was last played from.</summary>
+        public float normalizedTime { get; private set; }
+        private int stateHash = "".GetHashCode();
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { currentState = stateName; }
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { }
-        public void SetTrigger(string name) { currentState = name; }
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { currentState = stateName; Play(stateName.GetHashCode(), layer, normalizedTime); }
+        public void Play(int stateNameHash, int layer = -1, float normalizedTime = 0f) { stateHash = stateNameHash; this.normalizedTime = normalizedTime; }
+        public void SetTrigger(string name) { currentState = name; stateHash = name.GetHashCode(); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
@@ -88,7 +92,7 @@ namespace UnityEngine
             if (runtimeAnimatorController != null)
                 foreach (AnimationClip c in runtimeAnimatorController.animationClips)
                     if (clip == null || c.name == currentState) clip = c;
-            return new AnimatorStateInfo { length = clip != null ? clip.length : 0f, fullPathHash = (currentState ?? "").GetHashCode() };
+            return new AnimatorStateInfo { length = clip != null ? clip.length : 0f, fullPathHash = stateHash };
         }
     }
 

@@ -81,7 +81,8 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
+        private float fill = 1f;
+        public float fillAmount { get { return fill; } set { fill = Mathf.Clamp01(value); } }
     }
 
     public class Text : Graphic
@@ -228,11 +229,11 @@ namespace TMPro
             }
         }
 
-        public void ClearOptions() { options.Clear(); current = 0; }
-        public void AddOptions(List<string> texts) { foreach (string t in texts) options.Add(new OptionData(t)); }
+        public void ClearOptions() { options.Clear(); current = 0; RefreshShownValue(); }
+        public void AddOptions(List<string> texts) { foreach (string t in texts) options.Add(new OptionData(t)); RefreshShownValue(); }
         public void RefreshShownValue()
         {
-            if (captionText != null && current >= 0 && current < options.Count) captionText.text = options[current].text;
+            if (captionText != null) captionText.text = current >= 0 && current < options.Count ? options[current].text : "";
         }
     }
 }
