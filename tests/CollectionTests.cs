@@ -77,12 +77,18 @@ public class CollectionTests : GameTest
     public void ElementalFoundSelectedAndHidden()
     {
         Managers();
-        Elemental_inGame found = null;
+        Elemental_inGame found = null, other = null;
         UI_ElementalsPanel panel = null;
         Elemental_inRoom inRoom = null;
         Host.Build(() =>
         {
             RoomCamera();
+            other = Game.New("Elemental2").AddComponent<Elemental_inGame>();
+            other.ElementalId = 2;
+            other.gameObject.layer = 8;
+            Host.SetField(other, "clickableLayerMask", (LayerMask)(1 << 8));
+            other.gameObject.AddComponent<BoxCollider2D>();
+            other.transform.position = new Vector3(-2f, -1f, 0f);
             found = Game.New("Elemental").AddComponent<Elemental_inGame>();
             found.ElementalId = 1;
             found.gameObject.layer = 8;
@@ -105,6 +111,7 @@ public class CollectionTests : GameTest
         Host.Run(1.1f);
 
         Assert.True(found == null);
+        Assert.True(other != null && !Player.ElementalIsOwned(2)); // only the clicked one is found
         // 50 + 250 XP: level 1 -> 2 (100), 2 -> 3 (150), 50 left
         Assert.Equal(xp + 250 - 100 - 150, Player.GetPlayerXP());
         Assert.Equal(3, Player.GetPlayerLevel());

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.Rendering;
 using UnityEngine.Rendering.Universal;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -17,6 +18,7 @@ public class MediaTests : GameTest
         Light2D lamp = null;
         SpriteRenderer sunRays = null;
         IthyaChangeSpriteWeather ithya = null;
+        SpriteRendererWeatherSwitch poster = null;
         Host.Build(() =>
         {
             panel = UI<UI_WeatherPanel>("WeatherPanel");
@@ -32,11 +34,13 @@ public class MediaTests : GameTest
             sunRays = Game.New("SunRays").AddComponent<SpriteRenderer>();
             sunRays.gameObject.AddComponent<SunRays>();
             ithya = UI<IthyaChangeSpriteWeather>("Ithya");
-            UI<SpriteRendererWeatherSwitch>("Poster");
+            poster = UI<SpriteRendererWeatherSwitch>("Poster");
         });
         Host.Step();
+        panel.UI_Weathers[4].GetComponent<Button>().onClick.Invoke();
         Assert.Equal(ithya.ithyaSpriteWinter, ithya.spriteRenderer.sprite);
 
+        panel.gameObject.SetActive(true);
         panel.UI_Weathers[2].GetComponent<Button>().onClick.Invoke();
 
         WeatherManager weatherManager = WeatherManager.Instance;
@@ -51,6 +55,7 @@ public class MediaTests : GameTest
         Assert.Equal(weatherManager.SpriteWeather[2], weatherManager.selectedWeatherIcon.sprite);
         Assert.True(lamp.enabled);
         Assert.False(sunRays.enabled);
+        Assert.False(poster.spriteRenderer.enabled);
         Assert.Equal(ithya.ithyaSpriteNormal, ithya.spriteRenderer.sprite);
 
         panel.gameObject.SetActive(true);
@@ -59,6 +64,14 @@ public class MediaTests : GameTest
         Assert.True(Field<GameObject>(weatherManager, "DayObjects").activeSelf);
         Assert.False(lamp.enabled);
         Assert.True(sunRays.enabled);
+        Assert.True(poster.spriteRenderer.enabled);
+
+        // another scene: the room's listeners are gone with it
+        SceneManager.LoadScene(2);
+        Host.Step();
+        weatherManager.SetWeather(Weather.rain);
+        Assert.True(sunRays.enabled);
+        Assert.True(poster.spriteRenderer.enabled);
     }
 
     private MusicPlayerBT music;

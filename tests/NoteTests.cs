@@ -98,8 +98,16 @@ public class NoteTests : GameTest
         File.WriteAllText(Path.Combine(DataPath, "SavedNotes.es3"), "not a save file");
         Directory.CreateDirectory(NoteBackups);
         ES3.Save("title", new List<string> { "old" }, Path.Combine(NoteBackups, "Backup_2020-01-01.es3"));
-        ES3.Save("title", new List<string> { "newest" }, Path.Combine(NoteBackups, "Backup_2020-01-02.es3"));
-        StartBackups();
+        string newest = Path.Combine(NoteBackups, "Backup_2020-01-02.es3");
+        ES3.Save("title", new List<string> { "newest" }, newest);
+        ES3.Save("content", new List<string> { "kept" }, newest);
+        ES3.Save("color", new List<int> { 1 }, newest);
+        Managers();
+        Host.Build(() => Game.New("NotesBackup").AddComponent<NotesBackupManager>());
+        NoteManager notes = Notes(); // the notes panel of the same scene reads the restored file
+        Host.Run(1.1f);
+        Assert.Equal("kept", notes.textInputField.text);
+        notes.gameObject.SetActive(false);
         Assert.Equal(new List<string> { "newest" }, ES3.Load<List<string>>("title", "SavedNotes.es3"));
 
         Host.Reset();
@@ -113,7 +121,7 @@ public class NoteTests : GameTest
     [Fact]
     public void SaveFileBackupRestoresEmptyFile()
     {
-        void StartTaskBackup()
+        UI_TaskPanel StartTaskBackup()
         {
             Host.Reset();
             Host.Build(() =>
@@ -122,12 +130,16 @@ public class NoteTests : GameTest
                 Host.SetField(backup, "mainFile", "SavedTasks.es3");
                 Host.SetField(backup, "backupFolderName", "TaskBackups");
             });
+            Managers();
+            UI_TaskPanel tasks = TaskTests.TaskPanel(); // the task list of the same scene reads the restored file
             Host.Run(1.1f);
+            return tasks;
         }
         ES3.Save("tasks", new List<string> { "backed up" }, "SavedTasks.es3");
+        ES3.Save("tasksBool", new List<bool> { false }, "SavedTasks.es3");
         StartTaskBackup();
         File.WriteAllText(Path.Combine(DataPath, "SavedTasks.es3"), "");
-        StartTaskBackup();
+        StartTaskBackup().gameObject.SetActive(false);
         Assert.Equal(new List<string> { "backed up" }, ES3.Load<List<string>>("tasks", "SavedTasks.es3"));
     }
 }

@@ -173,6 +173,7 @@ public class PanelTests : GameTest
         UI_AnimPopup popup = null;
         UI_LoadingTextController loading = null;
         UI_LoreUnlockedPopUp lorePopup = null;
+        SlideTaskList taskList = null;
         GameObject fpsDisplay = null;
         Host.Build(() =>
         {
@@ -187,6 +188,8 @@ public class PanelTests : GameTest
             lorePopup = Game.New("LorePopup").AddComponent<UI_LoreUnlockedPopUp>();
             lorePopup.uiWindow = (RectTransform)lorePopup.transform;
             lorePopup.gameObject.SetActive(false);
+            taskList = Game.New("TaskList").AddComponent<SlideTaskList>();
+            taskList.uiWindow = (RectTransform)taskList.transform;
             fpsDisplay = Game.New("FPS");
             fpsDisplay.AddComponent<UI_FPSDisplay>();
         });
@@ -205,11 +208,15 @@ public class PanelTests : GameTest
         Assert.Equal("Loading..", loading.loadingText.text);
 
         lorePopup.gameObject.SetActive(true);
+        taskList.SlideIn();
         Assert.Equal(Screen.width, lorePopup.uiWindow.anchoredPosition.x);
+        Assert.Equal(Screen.width, taskList.uiWindow.anchoredPosition.x);
         Host.Run(1f);
         Assert.Equal(0f, lorePopup.uiWindow.anchoredPosition.x, 3);
+        Assert.Equal(0f, taskList.uiWindow.anchoredPosition.x, 3);
         Host.Run(5.5f);
         Assert.False(lorePopup.gameObject.activeSelf);
+        Assert.Equal(Screen.width, taskList.uiWindow.anchoredPosition.x, 3);
 
         var topBar = Game.New("TopBar").AddComponent<UI_TopBarPanel>();
         topBar.OnToggleWindowMode();

@@ -38,6 +38,10 @@ public class ShopTests : GameTest
     public void FurnitureBoughtShownAndSaved()
     {
         ShopScene();
+        // the saved pieces of ID 0 are in the room from the start
+        var pieces = new List<string>();
+        foreach (Transform layer in new[] { room.LayerRoom.transform, room.LayerFG.transform }) foreach (Transform piece in layer) pieces.Add(piece.name.Replace("(Clone)", ""));
+        foreach (string piece in new[] { "pot_0", "fireplace_0", "desk_candle_0", "room_lamp_0", "bedroom_shelf_0" }) Assert.Contains(piece, pieces);
         shop.buttonCategory[1].onClick.Invoke();
         Host.Step();
         Item(1).GetComponent<Button>().onClick.Invoke();
@@ -83,7 +87,10 @@ public class ShopTests : GameTest
         shop.PanelPurchase.OnClickCancel();
         Host.Step();
         Assert.Equal(0, Player.selectedObject[2]);
-        Assert.Equal("pot_0", room.LayerRoom.transform.GetChild(0).name.Replace("(Clone)", ""));
+        var pieces = new List<string>();
+        foreach (Transform piece in room.LayerRoom.transform) pieces.Add(piece.name.Replace("(Clone)", ""));
+        Assert.Contains("pot_0", pieces);
+        Assert.DoesNotContain("pot_1", pieces);
 
         shop.buttonCategory[0].onClick.Invoke();
         Host.Step();

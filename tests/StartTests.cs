@@ -18,10 +18,10 @@ public class StartTests : GameTest
         Assert.Equal(1, ES3.Load<int>("level", "SaveFile.es3"));
         Assert.Single(Directory.GetFiles(Path.Combine(DataPath, "Backups"), "SaveFile_*.es3"));
         Assert.Equal(60, Application.targetFrameRate);
-        Assert.Equal(Weather.snow, WeatherManager.Instance.GetCurrentWeather());
+        Assert.Equal(Weather.sunset, WeatherManager.Instance.GetCurrentWeather());
         Assert.Equal("Study Beats 1", Field<AudioSource>(MusicPlayerBT.Instance, "m_AudioSource").clip.name);
         Host.Run(2f); // past the end of the 1 s clips: the weather and ambient sources loop
-        Assert.Equal("snowSounds", Playing("WeatherSource"));
+        Assert.Equal("sunsetSounds", Playing("WeatherSource"));
         Assert.Equal("ambientHome", Playing("AmbientSource"));
         Assert.Empty(Host.Errors);
 

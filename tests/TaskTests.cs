@@ -7,7 +7,7 @@ public class TaskTests : GameTest
 {
     private static GameObject taskPrefab;
 
-    private static UI_TaskPanel TaskPanel(bool main = true)
+    internal static UI_TaskPanel TaskPanel(bool main = true)
     {
         UI_TaskPanel panel = null;
         Host.Build(() =>
@@ -81,6 +81,13 @@ public class TaskTests : GameTest
         Assert.Equal("todo", Task(main, 0).GetTaskText());
         Assert.Equal(new List<string> { "todo" }, ES3.Load<List<string>>("tasks", "SavedTasks.es3"));
         Assert.Equal(new List<string> { "side quest" }, ES3.Load<List<string>>("tasksSecondary", "SavedTasks.es3"));
+
+        // the date changes while the game runs: a destroyed list no longer reloads its tasks
+        Object.Destroy(main.gameObject);
+        Host.Step();
+        Host.SetField(Player, "today", System.DateTime.Today.AddDays(-1));
+        Host.Step();
+        Assert.All(Host.Find("TaskField(Clone)"), task => Assert.Equal(side.taskPanel, task.transform.parent));
     }
 
     // Backspace on an empty focused task removes it; a new day pressed clears the list

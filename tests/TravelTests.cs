@@ -85,10 +85,13 @@ public class TravelTests : GameTest
         Assert.Equal("", ActiveScene);
         Assert.False(Player.CheckIfSceneIsVisited(3));
 
+        UI_SceneSelectionButton locked = Scene(2);
         Scene(1).GetComponent<Button>().onClick.Invoke();
         Host.Run(2f);
         Assert.Equal("Scene_River_01", ActiveScene);
         Assert.False(selection.gameObject.activeSelf);
+        Player.ReceiveXP(100); // level 2: the closed panel's buttons are gone and no longer listen
+        Assert.True(locked.imageLock.activeSelf);
     }
 
     // The intro pages, then the home scene; the video closes at its end and takes the skip button with it

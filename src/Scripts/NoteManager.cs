@@ -332,15 +332,12 @@ public class NotesBackupManager : MonoBehaviour
 
     void Awake()
     {
-        Debug.Log("Waiting 1 second before checking SavedNotes.es3 file...");
+        Debug.Log("Waiting 1 second before backing up SavedNotes.es3 file...");
         StartCoroutine(DelayedStartupCheck());
     }
 
     private IEnumerator DelayedStartupCheck()
     {
-        //wait one second to acces SaveNotes file if it exists from previous session
-        yield return new WaitForSeconds(1f);
-
         backupFolder = Path.Combine(Application.persistentDataPath, "NoteBackups");
         Directory.CreateDirectory(backupFolder);
         Debug.Log("Check SavedNotes.es3 file");
@@ -352,6 +349,8 @@ public class NotesBackupManager : MonoBehaviour
             RestoreLatestBackup();
         }
 
+        //check before the notes are loaded, wait one second to back up
+        yield return new WaitForSeconds(1f);
         CreateDailyBackup();
         CleanupOldBackups();
     }

@@ -42,7 +42,14 @@ public class UI_TaskPanel : MonoBehaviour
         LoadTasks();
 
         DayPlan.OnNewDayPressed += ClearAllTasks;
+        //Remove first to prevent multiple Listener, a closed panel still cleans on a new day
+        PlayerManager.Instance.onNewDay.RemoveListener(CleanCompletedTasks);
         PlayerManager.Instance.onNewDay.AddListener(CleanCompletedTasks);
+    }
+
+    private void OnDestroy()
+    {
+        PlayerManager.Instance.onNewDay.RemoveListener(CleanCompletedTasks);
     }
 
     private void CleanCompletedTasks()

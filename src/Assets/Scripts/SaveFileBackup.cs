@@ -18,7 +18,7 @@ public class SaveFileBackup : MonoBehaviour
     [Tooltip("Max number of backups to keep")]
     [SerializeField] private int maxBackups = 10;
 
-    [Tooltip("Delay before starting checks (in seconds)")]
+    [Tooltip("Delay before the daily backup (in seconds)")]
     [SerializeField] private float startupDelay = 1f;
 
     private string backupFolder;
@@ -40,13 +40,12 @@ public class SaveFileBackup : MonoBehaviour
         backupFolder = Path.Combine(Application.persistentDataPath, backupFolderName);
         Directory.CreateDirectory(backupFolder);
 
-        Debug.Log($"[{mainFile}] Waiting {startupDelay} second(s) before checking...");
+        Debug.Log($"[{mainFile}] Waiting {startupDelay} second(s) before backing up...");
         StartCoroutine(DelayedStartupCheck());
     }
 
     private IEnumerator DelayedStartupCheck()
     {
-        yield return new WaitForSeconds(startupDelay);
         Debug.Log($"[{mainFile}] Checking file integrity...");
         if (IsFileCorrupted(mainFile))
         {
@@ -54,6 +53,7 @@ public class SaveFileBackup : MonoBehaviour
             RestoreLatestBackup();
         }
 
+        yield return new WaitForSeconds(startupDelay);
         CreateDailyBackup();
         CleanupOldBackups();
     }

@@ -66,7 +66,6 @@ public class SceneSetUp : MonoBehaviour
         if(SceneManager.GetActiveScene().buildIndex == 1){
         // Random Weather when opening the door
         int randomWeather = Random.Range(0,3);
-        randomWeather =(int)Weather.snow;
         switch(randomWeather){
             case 0:
                 WeatherManager.Instance.SetWeather(Weather.sun);

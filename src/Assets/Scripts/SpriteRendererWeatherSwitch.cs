@@ -13,6 +13,11 @@ public class SpriteRendererWeatherSwitch : MonoBehaviour
         WeatherSwitch();
     }
 
+    void OnDestroy()
+    {
+        WeatherManager.Instance.onChangeWeather.RemoveListener(WeatherSwitch);
+    }
+
     void WeatherSwitch(){
         Weather currentWeather =  WeatherManager.Instance.GetCurrentWeather();
         // Switch the sprite renderer based on the current weather scheme
@@ -20,7 +25,7 @@ public class SpriteRendererWeatherSwitch : MonoBehaviour
             spriteRenderer.enabled = true; 
         }
         else{
-            spriteRenderer.enabled = true;
+            spriteRenderer.enabled = false;
         }
     }
 

@@ -14,6 +14,11 @@ public class SunRays : MonoBehaviour
         ChangeLightIntensity();
     }
 
+    void OnDestroy()
+    {
+        WeatherManager.Instance.onChangeWeather.RemoveListener(ChangeLightIntensity);
+    }
+
     // This function will be called when the weather changes
     public void ChangeLightIntensity()
     {

@@ -60,7 +60,7 @@ public class Elemental_inGame : MonoBehaviour
             Vector2 mousePosition = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             Collider2D hit = Physics2D.Raycast(mousePosition, Vector2.zero, Mathf.Infinity, clickableLayerMask).collider;
 
-            if (hit != null)
+            if (hit != null && hit.gameObject == gameObject)
             {
                 if (PlayerManager.Instance.ElementalIsOwned(ElementalId))
                 {

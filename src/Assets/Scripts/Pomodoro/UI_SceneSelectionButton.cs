@@ -29,6 +29,11 @@ public class UI_SceneSelectionButton : MonoBehaviour, IPointerEnterHandler, IPoi
         PlayerManager.Instance.onLevelUp.AddListener(LevelUp);
     }
 
+    void OnDestroy()
+    {
+        PlayerManager.Instance.onLevelUp.RemoveListener(LevelUp);
+    }
+
     public void SetUpSceneSelectionButton(SceneData _scene, UI_SceneSelection _sceneSelectionManager)
     {
         imageScene.sprite = _scene.sceneSprite;

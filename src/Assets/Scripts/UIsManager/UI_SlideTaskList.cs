@@ -12,7 +12,7 @@ public class SlideTaskList : MonoBehaviour
     void OnEnable()
     {
         // Position hors écran
-        offscreenPosition = new Vector3(0f, uiWindow.anchoredPosition.y, 0f);
+        offscreenPosition = new Vector3(Screen.width, uiWindow.anchoredPosition.y, 0f);
 
         // Position visible
         onscreenPosition = new Vector3(0f, uiWindow.anchoredPosition.y, 0f);

@@ -73,7 +73,7 @@ public class UI_Timer : MonoBehaviour
 
     public void OnInputFieldComplete(string inputText)
     {
-        int number = int.Parse(minutesInput.text);
+        int.TryParse(minutesInput.text, out int number);
 
         if (number < 1)
         {
@@ -92,7 +92,7 @@ public class UI_Timer : MonoBehaviour
 
     public void OnInputFieldCompletePomodoro(string inputText)
     {
-        int number = int.Parse(inputTimeSession.text);
+        int.TryParse(inputTimeSession.text, out int number);
 
         if (number < 1)
         {
@@ -111,7 +111,7 @@ public class UI_Timer : MonoBehaviour
 
     public void OnInputFieldCompletePomodoroBreak(string inputText)
     {
-        int number = int.Parse(inputTimeBreak.text);
+        int.TryParse(inputTimeBreak.text, out int number);
 
         if (number < 1)
         {
@@ -130,7 +130,7 @@ public class UI_Timer : MonoBehaviour
 
     public void OnInputFieldCompletePomodoroCount(string inputText)
     {
-        int number = int.Parse(inputSessionNb.text);
+        int.TryParse(inputSessionNb.text, out int number);
 
         if (number < 1)
         {

@@ -157,7 +157,7 @@ public class RoomObjectManagerOptimized : MonoBehaviour
         //Pot
         Section = 2;
         {
-            if (currentPotID != PlayerManager.Instance.selectedObject[Section])
+            if (currentPotID != PlayerManager.Instance.selectedObject[Section] || currentPot == null)
             {
                 if (currentPot != null)
                     Destroy(currentPot);
@@ -190,7 +190,7 @@ public class RoomObjectManagerOptimized : MonoBehaviour
         //Firepalce
         Section = 3;
         {
-            if (currentFireplaceID != PlayerManager.Instance.selectedObject[Section])
+            if (currentFireplaceID != PlayerManager.Instance.selectedObject[Section] || currentFireplace == null)
             {
                 if (currentFireplace != null)
                     Destroy(currentFireplace);
@@ -277,7 +277,7 @@ public class RoomObjectManagerOptimized : MonoBehaviour
         //Candle
         Section = 6;
         {
-            if (currentCandleID != PlayerManager.Instance.selectedObject[Section])
+            if (currentCandleID != PlayerManager.Instance.selectedObject[Section] || currentCandle == null)
             {
                 if (currentCandle != null)
                     Destroy(currentCandle);
@@ -390,7 +390,7 @@ public class RoomObjectManagerOptimized : MonoBehaviour
         //Lamp
         Section = 10;
         {
-            if (currentLampID != PlayerManager.Instance.selectedObject[Section])
+            if (currentLampID != PlayerManager.Instance.selectedObject[Section] || currentLamp == null)
             {
                 if (currentLamp != null)
                     Destroy(currentLamp);
@@ -422,7 +422,7 @@ public class RoomObjectManagerOptimized : MonoBehaviour
         //BedroomShelf
         Section = 11;
         {
-            if (currentBedroomShelfID != PlayerManager.Instance.selectedObject[Section])
+            if (currentBedroomShelfID != PlayerManager.Instance.selectedObject[Section] || currentBedroomShelf == null)
             {
                 if (currentBedroomShelf != null)
                     Destroy(currentBedroomShelf);
