@@ -80,21 +80,21 @@ public class CollectionTests : GameTest
         Elemental_inGame found = null, other = null;
         UI_ElementalsPanel panel = null;
         Elemental_inRoom inRoom = null;
+        Elemental_inGame Elemental(int id, Vector3 position)
+        {
+            var elemental = Game.New("Elemental" + id).AddComponent<Elemental_inGame>();
+            elemental.ElementalId = id;
+            elemental.gameObject.layer = 8;
+            Host.SetField(elemental, "clickableLayerMask", (LayerMask)(1 << 8));
+            elemental.gameObject.AddComponent<BoxCollider2D>();
+            elemental.transform.position = position;
+            return elemental;
+        }
         Host.Build(() =>
         {
             RoomCamera();
-            other = Game.New("Elemental2").AddComponent<Elemental_inGame>();
-            other.ElementalId = 2;
-            other.gameObject.layer = 8;
-            Host.SetField(other, "clickableLayerMask", (LayerMask)(1 << 8));
-            other.gameObject.AddComponent<BoxCollider2D>();
-            other.transform.position = new Vector3(-2f, -1f, 0f);
-            found = Game.New("Elemental").AddComponent<Elemental_inGame>();
-            found.ElementalId = 1;
-            found.gameObject.layer = 8;
-            Host.SetField(found, "clickableLayerMask", (LayerMask)(1 << 8));
-            found.gameObject.AddComponent<BoxCollider2D>();
-            found.transform.position = new Vector3(2f, 1f, 0f);
+            other = Elemental(2, new Vector3(-2f, -1f, 0f));
+            found = Elemental(1, new Vector3(2f, 1f, 0f));
             panel = ElementalsPanel(new Elemental { elementalName = "Pebble" }, new Elemental { elementalName = "Ember", elementalDescription = "A warm spark" }, new Elemental { elementalName = "Drop" });
             GameObject room = Game.New("ElementalInRoom");
             room.AddComponent<Animator>();

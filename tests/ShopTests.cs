@@ -31,6 +31,14 @@ public class ShopTests : GameTest
         Host.Step();
     }
 
+    // The pieces standing in the room's layers, by prefab name
+    private static List<string> Pieces(params GameObject[] layers)
+    {
+        var pieces = new List<string>();
+        foreach (GameObject layer in layers) foreach (Transform piece in layer.transform) pieces.Add(piece.name.Replace("(Clone)", ""));
+        return pieces;
+    }
+
     private UI_Object Item(int i) { return shop.objectContainer.GetChild(i).GetComponent<UI_Object>(); }
 
     // Job 12: a locked piece is previewed and offered, refused without coins, bought with them, shown and saved
@@ -39,8 +47,7 @@ public class ShopTests : GameTest
     {
         ShopScene();
         // the saved pieces of ID 0 are in the room from the start
-        var pieces = new List<string>();
-        foreach (Transform layer in new[] { room.LayerRoom.transform, room.LayerFG.transform }) foreach (Transform piece in layer) pieces.Add(piece.name.Replace("(Clone)", ""));
+        List<string> pieces = Pieces(room.LayerRoom, room.LayerFG);
         foreach (string piece in new[] { "pot_0", "fireplace_0", "desk_candle_0", "room_lamp_0", "bedroom_shelf_0" }) Assert.Contains(piece, pieces);
         shop.buttonCategory[1].onClick.Invoke();
         Host.Step();
@@ -87,8 +94,7 @@ public class ShopTests : GameTest
         shop.PanelPurchase.OnClickCancel();
         Host.Step();
         Assert.Equal(0, Player.selectedObject[2]);
-        var pieces = new List<string>();
-        foreach (Transform piece in room.LayerRoom.transform) pieces.Add(piece.name.Replace("(Clone)", ""));
+        List<string> pieces = Pieces(room.LayerRoom);
         Assert.Contains("pot_0", pieces);
         Assert.DoesNotContain("pot_1", pieces);
 
