@@ -140,12 +140,11 @@ public class TimerTests : GameTest
         Assert.Equal("99", timer.hoursInput.text);
         Assert.Equal("00", timer.minutesInput.text);
         Assert.Equal("00", timer.secondsInput.text);
-        EndEdit(timer.inputTimeSession, "");
-        EndEdit(timer.inputTimeBreak, "");
-        EndEdit(timer.inputSessionNb, "");
-        Assert.Equal("1", timer.inputTimeSession.text);
-        Assert.Equal("1", timer.inputTimeBreak.text);
-        Assert.Equal("1", timer.inputSessionNb.text);
+        foreach (TMP_InputField cleared in new[] { timer.inputTimeSession, timer.inputTimeBreak, timer.inputSessionNb })
+        {
+            EndEdit(cleared, "");
+            Assert.Equal("1", cleared.text);
+        }
         EndEdit(timer.inputSessionNb, "9");
         EndEdit(timer.inputTimeSession, "0");
         Assert.Equal("4", timer.inputSessionNb.text);
