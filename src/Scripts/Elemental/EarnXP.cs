@@ -11,10 +11,10 @@ public class EarnXP : MonoBehaviour
     void Start()
     {
         intervalInSeconds = intervalInMinutes * 60f;
-        StartCoroutine(EarnGoldRoutine());
+        StartCoroutine(EarnXPRoutine());
     }
 
-    IEnumerator EarnGoldRoutine()
+    IEnumerator EarnXPRoutine()
     {
         while (true)
         {

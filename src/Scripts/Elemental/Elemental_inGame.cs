@@ -38,8 +38,7 @@ public class Elemental_inGame : MonoBehaviour
             animatorOverride = new AnimatorOverrideController(animator.runtimeAnimatorController);
             animator.runtimeAnimatorController = animatorOverride;
             string animClipPath = elementalAnimPath + ElementalId;
-            AnimationClip Outfit = LoadAnimation(animClipPath);
-            animatorOverride["anim_elemental_inRoom"] = Outfit;
+            animatorOverride["anim_elemental_inRoom"] = LoadAnimation(animClipPath);
         }
     }
 

@@ -461,7 +461,7 @@ public class MusicPlayerBT : MonoBehaviour
 
 
 
-    public Artist GetCurrentAlbum()
+    public Artist GetCurrentArtist()
     {
         return m_CurrentArtist;
     }

@@ -42,7 +42,7 @@ public class UI_PlaylistInfo : MonoBehaviour
     {
         if (musicLibrary == null || songListText == null)
             return;
-        m_CurrentArtist = MusicPlayerBT.Instance.GetCurrentAlbum();
+        m_CurrentArtist = MusicPlayerBT.Instance.GetCurrentArtist();
         m_CurrentAlbum = m_CurrentArtist.Albums[0];
         songListText.text = string.Empty;
 

@@ -199,12 +199,12 @@ public class RoomObjectManagerOptimized : MonoBehaviour
 
                 if (spriteID >= 0)
                 {
-                    GameObject potPrefab = Resources.Load<GameObject>(fireplacePath + spriteID.ToString());
-                    if (potPrefab != null)
+                    GameObject fireplacePrefab = Resources.Load<GameObject>(fireplacePath + spriteID.ToString());
+                    if (fireplacePrefab != null)
                     {
-                        currentFireplace = Instantiate(potPrefab);
+                        currentFireplace = Instantiate(fireplacePrefab);
 
-                        currentFireplace.transform.position = potPrefab.transform.position;
+                        currentFireplace.transform.position = fireplacePrefab.transform.position;
                         currentFireplace.transform.SetParent(LayerRoom.transform, false);
 
                         currentFireplaceID = spriteID;
@@ -335,12 +335,12 @@ public class RoomObjectManagerOptimized : MonoBehaviour
 
                 if (spriteID >= 0)
                 {
-                    GameObject potPrefab = Resources.Load<GameObject>(workspacePath + spriteID.ToString());
-                    if (potPrefab != null)
+                    GameObject workspacePrefab = Resources.Load<GameObject>(workspacePath + spriteID.ToString());
+                    if (workspacePrefab != null)
                     {
-                        currentWorkspace = Instantiate(potPrefab);
+                        currentWorkspace = Instantiate(workspacePrefab);
 
-                        currentWorkspace.transform.position = potPrefab.transform.position;
+                        currentWorkspace.transform.position = workspacePrefab.transform.position;
                         currentWorkspace.transform.SetParent(LayerFG.transform, false);
 
                         currentWorkspaceID = spriteID;
@@ -431,12 +431,12 @@ public class RoomObjectManagerOptimized : MonoBehaviour
 
                 if (spriteID >= 0)
                 {
-                    GameObject lampPrefab = Resources.Load<GameObject>(bedroomShelfPath + spriteID.ToString());
-                    if (lampPrefab != null)
+                    GameObject bedroomShelfPrefab = Resources.Load<GameObject>(bedroomShelfPath + spriteID.ToString());
+                    if (bedroomShelfPrefab != null)
                     {
-                        currentBedroomShelf = Instantiate(lampPrefab);
+                        currentBedroomShelf = Instantiate(bedroomShelfPrefab);
 
-                        currentBedroomShelf.transform.position = lampPrefab.transform.position;
+                        currentBedroomShelf.transform.position = bedroomShelfPrefab.transform.position;
                         currentBedroomShelf.transform.SetParent(LayerRoom.transform, false);
 
                         currentBedroomShelfID = spriteID;
