@@ -41,8 +41,8 @@ public class UI_WeatherPanel : MonoBehaviour
                 Debug.Log("no button");
             }
 
-            ButtonWeather[i].onClick.AddListener(new UnityEngine.Events.UnityAction(() =>
-                OnButtonClick(new ButtonClickParameters(buttonIndex, UI_Weathers[buttonIndex].GetWeatherType()))));
+            ButtonWeather[i].onClick.AddListener(() =>
+                OnButtonClick(new ButtonClickParameters(buttonIndex, UI_Weathers[buttonIndex].GetWeatherType())));
 
 
         }

@@ -158,7 +158,6 @@ public class UI_TaskField : MonoBehaviour
         if (complete)
         {
             isCompleteToggle.isOn = true;
-            GetTaskComplete();
         }
         
     }
@@ -218,7 +217,7 @@ public class UI_TaskField : MonoBehaviour
         // keep the same offset the pointer had on the handle
         transform.localPosition = localPoint + dragOffset;
 
-        // --- Your existing placeholder reorder logic ---
+        // move the placeholder to where the task would drop
         int newIndex = originalParent.childCount;
 
         for (int i = 0; i < originalParent.childCount; i++)

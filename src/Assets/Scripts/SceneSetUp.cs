@@ -63,7 +63,7 @@ public class SceneSetUp : MonoBehaviour
         
     }
     private void DelaySoundOpening(){
-        if(SceneManager.GetActiveScene().buildIndex == 1){
+        if(SceneManager.GetActiveScene().buildIndex == (int)GameScenes.MAIN){
         // Random Weather when opening the door
         int randomWeather = Random.Range(0,3);
         switch(randomWeather){

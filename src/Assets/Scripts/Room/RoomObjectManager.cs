@@ -126,8 +126,7 @@ public class RoomObjectManager : MonoBehaviour
 
     void PreviewObject()
     {
-        int temp = PlayerManager.Instance.GetPreviewObjectCategory();
-        switch (temp)
+        switch (PlayerManager.Instance.GetPreviewObjectCategory())
         {
             case 0:
                 ObjectWall_1.sprite = spriteWalls_part1[PlayerManager.Instance.GetPreviewObjectID()];

@@ -115,7 +115,7 @@ public class UI_TopLeftPanel : MonoBehaviour
 
     public void OnClickHome()
     {
-        SceneTransitionManager.Instance.LoadNewScene(1);
+        SceneTransitionManager.Instance.LoadNewScene((int)GameScenes.MAIN);
     }
 
     private void LoadWorldMap()

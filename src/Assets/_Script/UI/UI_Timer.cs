@@ -190,7 +190,7 @@ public class UI_Timer : MonoBehaviour
             // Combine them into total seconds
             float totalSeconds = hrs * 3600f + mins * 60f + secs;
 
-            PlayerManager.Instance.SetTimerDuration(int.Parse(hoursInput.text), int.Parse(minutesInput.text), int.Parse(secondsInput.text));
+            PlayerManager.Instance.SetTimerDuration(hrs, mins, secs);
             PlayerManager.Instance.SetIsTimerCountingUp(isCountingUpToggle.isOn);
 
             if (totalSeconds > 0)

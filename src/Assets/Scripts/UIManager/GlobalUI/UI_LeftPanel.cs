@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using static UI_Hub;
 
 public class UI_LeftPanel : MonoBehaviour
 {
@@ -34,7 +33,7 @@ public class UI_LeftPanel : MonoBehaviour
 
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
-        if (SceneManager.GetActiveScene().buildIndex == 1)
+        if (SceneManager.GetActiveScene().buildIndex == (int)GameScenes.MAIN)
         {
             PanelHubButtons.SetActive(true);
         }
