@@ -56,6 +56,7 @@ public static class LeanTween
     }
 
     public static void cancel(GameObject go) { tweens.RemoveAll(d => d.target == (object)go); }
+    public static bool isTweening(GameObject go) { return tweens.Exists(d => d.target == (object)go); }
 
     private static float Lerp(float a, float b, float t) { return a + (b - a) * t; }
 

@@ -38,6 +38,8 @@ public class EffectTests : GameTest
         var random = Effect<RandomMovement>("Firefly", Vector3.zero);
         Camera camera = RoomCamera().mainCamera;
         var layer = Effect<ParallaxLayer>("Hills", Vector3.zero);
+        var parallax = Effect<Parallax>("Sky", Vector3.zero, p => { p.parallaxScales = new float[0]; p.backgrounds = new Transform[5]; });
+        for (int i = 0; i < 5; i++) parallax.backgrounds[i] = Game.New("Background" + i).transform;
 
         Host.Run(0.6f);
         camera.transform.position = new Vector3(4f, 0f, 0f);
@@ -52,6 +54,7 @@ public class EffectTests : GameTest
         Assert.Equal(new Vector3(1f, 0f, 0f), mover.transform.position);
         Assert.NotEqual(Vector3.zero, random.transform.position);
         Assert.Equal(2f, layer.transform.position.x, 3);
+        Assert.True(parallax.backgrounds[0].position.x < 0f);
     }
 
     // Prefabs are spawned on their timers; objects past their limit are destroyed
@@ -120,6 +123,8 @@ public class EffectTests : GameTest
         Assert.True(wardrobe.objectToActivate.activeSelf);
         Assert.False(wardrobe.objectToDeactivate.activeSelf);
         stretch.gameObject.SendMessage("OnMouseDown");
+        giggle.gameObject.SendMessage("OnMouseDown");
+        Host.Step();
         giggle.gameObject.SendMessage("OnMouseDown");
         Host.Run(0.1f);
         Assert.NotEqual(1f, stretch.transform.localScale.y);

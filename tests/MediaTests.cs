@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -132,6 +133,7 @@ public class MediaTests : GameTest
         Field<Slider>(music, "m_InteractiveSlider").value = 1f;
         music.OnPointerUp();
         Assert.Equal(1f, source.time);
+        Assert.Equal("00:01", Field<Text>(music, "m_CurrentTimeText").text);
 
         Playlist(1).GetComponent<Button>().onClick.Invoke();
         Assert.Equal("Rainy Days", Field<TextMeshProUGUI>(music, "m_ArtistText").text);
@@ -143,13 +145,23 @@ public class MediaTests : GameTest
         Assert.Equal(info.streamProtected, info.streamImage.sprite);
 
         Assert.Equal(Field<Sprite>(Playlist(0), "streamSafe"), Field<Image>(Playlist(0), "StreamImage").sprite);
+        // hidden panels no longer follow the option, and show it once opened again
+        musicPanel.PanelPlaylist.SetActive(false);
         Player.SetShowSafeForStreamTag(false);
+        Assert.Equal(Field<Sprite>(Playlist(0), "streamSafe"), Field<Image>(Playlist(0), "StreamImage").sprite);
+        Assert.True(info.StreamInformation.activeSelf);
+        musicPanel.PanelPlaylistSelection.SetActive(true);
+        musicPanel.PanelPlaylist.SetActive(true);
         Assert.Equal(Field<Sprite>(Playlist(0), "spriteEmpty"), Field<Image>(Playlist(0), "StreamImage").sprite);
         Assert.False(info.StreamInformation.activeSelf);
 
         Playlist(3).GetComponent<Button>().onClick.Invoke();
         Assert.Equal("https://www.youtube.com/@ExampleStudio/videos", Application.OpenedURLs[0]);
         Assert.False(source.isPlaying);
+
+        var songs = new HashSet<string>();
+        for (int i = 0; i < 20; i++) { music.LoadAlbumRandomTrack(0, 0); songs.Add(Song); }
+        Assert.Contains("Study Beats 3", songs);
     }
 
     // At the end of a playlist: 0 repeats it, 1 goes to the next one, 2 picks one at random; repeat-one replays the song
@@ -168,7 +180,13 @@ public class MediaTests : GameTest
         Host.Run(6.1f);
 
         if (expected != null) Assert.Equal(expected, Song);
-        else Assert.Contains(Song, new[] { "Study Beats 1", "Rainy Days 1" });
+        else
+        {
+            // every playlist but the channel comes up at random
+            var reached = new HashSet<string> { Song };
+            for (int i = 0; i < 12; i++) { music.OnClick_NextSong(); music.OnClick_NextSong(); Host.Run(6.1f); reached.Add(Song); }
+            Assert.Equal(new HashSet<string> { "Study Beats 1", "Rainy Days 1", "Oltak OST 1" }, reached);
+        }
         Assert.True(Field<AudioSource>(music, "m_AudioSource").isPlaying);
     }
 

@@ -65,6 +65,7 @@ public class NoteTests : GameTest
         notes.DeleteNote();
         Assert.False(notes.ConfirmDeleteWindow.activeSelf);
         Assert.Equal(new List<string> { "Ideas" }, ES3.Load<List<string>>("title", "SavedNotes.es3"));
+        Assert.Equal(new List<int> { 0 }, ES3.Load<List<int>>("color", "SavedNotes.es3"));
     }
 
     private static string NoteBackups { get { return Path.Combine(DataPath, "NoteBackups"); } }

@@ -16,6 +16,7 @@ public class ShopTests : GameTest
             RoomCamera();
             room = UI<RoomObjectManagerOptimized>("Room");
             room.ObjectShelf.gameObject.AddComponent<PreviewRoomObject>();
+            room.ObjectWindow2.gameObject.AddComponent<PreviewRoomObject>();
             shop = Wire(Game.New("FurniturePanel").AddComponent<UI_ObjectPanel>(), "PanelPurchase");
             shop.PanelPurchase = Wire(Game.New("PurchasePanel", shop.transform).AddComponent<UI_PurchasePanel>(), "outfitPanel");
             shop.PanelPurchase.objectPanel = shop;
@@ -104,6 +105,10 @@ public class ShopTests : GameTest
         Assert.False(shop.PanelPurchase.gameObject.activeSelf);
         Assert.Equal("wood", Playing("UISource"));
         Assert.Equal("wallPart1_0", room.ObjectWall_1.sprite.name);
+
+        // both windows are previewed
+        Player.PreviewRoomObject(4, 1);
+        Assert.Equal(new Color(0.6f, 0.6f, 0.6f, 0.6f), room.ObjectWindow2.color);
     }
 
     // The older room manager shows the selected pieces from its sprite lists and previews one
@@ -138,5 +143,9 @@ public class ShopTests : GameTest
         Assert.False(manager.ObjectFireplace[0].activeSelf);
         Player.PreviewObjectClose();
         Assert.True(manager.ObjectFireplace[0].activeSelf);
+        Player.PreviewRoomObject(4, 1);
+        Assert.Equal("spriteWindows1", manager.ObjectWindow2.sprite.name);
+        Player.PreviewRoomObject(9, 1);
+        Assert.Equal("spriteCurtain1", manager.ObjectCurtain2.sprite.name);
     }
 }

@@ -62,6 +62,13 @@ public class TaskTests : GameTest
         Assert.True(Task(panel, 0).GetTaskComplete());
         Assert.False(Task(panel, 1).GetTaskComplete());
         Assert.Equal(new List<string> { "Read chapter 3", "" }, ES3.Load<List<string>>("tasks", "SavedTasks.es3"));
+
+        // at the most tasks, creating one adds none and leaves the focus where it is
+        for (int i = 2; i < panel.maxTaks; i++) panel.ButtonCreateTask();
+        Task(panel, 0).ActivateTask();
+        panel.ButtonCreateTask();
+        Assert.Equal(panel.maxTaks, panel.taskPanel.childCount);
+        Assert.True(Task(panel, 0).inputField.isFocused);
     }
 
     // The secondary list saves under its own keys; a new day removes completed tasks only

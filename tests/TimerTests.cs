@@ -97,7 +97,13 @@ public class TimerTests : GameTest
         Assert.Equal("Break", countdown.textSession.text);
         Assert.Equal(countdown.spritePomodoroComplete, countdown.imagesPomodoro[0].sprite);
         Assert.Equal(countdown.spritePomodoroEmpty, countdown.imagesPomodoro[1].sprite);
-        Host.Run(60f, 0.1f);
+        float focused = Field<float>(countdown, "focusedTimeToday");
+        countdown.pauseButton.onClick.Invoke();
+        Host.Run(0.5f);
+        countdown.pauseButton.onClick.Invoke();
+        Host.Run(1f);
+        Assert.Equal(focused, Field<float>(countdown, "focusedTimeToday"));
+        Host.Run(59f, 0.1f);
         Assert.Equal("Session", countdown.textSession.text);
         Assert.False(popup.gameObject.activeSelf);
         Host.Run(60f, 0.1f);
@@ -137,6 +143,8 @@ public class TimerTests : GameTest
         EndEdit(timer.hoursInput, "150");
         EndEdit(timer.minutesInput, "abc");
         EndEdit(timer.secondsInput, "");
+        Assert.Equal("99", timer.hoursInput.text);
+        timer.IncreaseTimerValue(4);
         Assert.Equal("99", timer.hoursInput.text);
         Assert.Equal("00", timer.minutesInput.text);
         Assert.Equal("00", timer.secondsInput.text);

@@ -59,6 +59,16 @@ public class TravelTests : GameTest
         Game.New("Back").AddComponent<UI_GoBackToMap>().GoBackToMap();
         Host.Step();
         Assert.Equal("World_Map", ActiveScene);
+
+        // with two scenes open, each travel leaves the scene it is in
+        Player.ReceiveXP(100);
+        for (int i = 0; i < 8; i++)
+        {
+            string before = ActiveScene;
+            TravelMode.Instance.PerformAction();
+            Host.Run(1.5f);
+            Assert.NotEqual(before, ActiveScene);
+        }
     }
 
     // A locked scene's button refuses to travel; an unlocked one not visited shows "new" and travels

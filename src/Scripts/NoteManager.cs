@@ -259,6 +259,7 @@ public class NoteManager : MonoBehaviour
         }
         
         SaveNotes();
+        SaveColors();
         ConfirmDeleteWindow.SetActive(false);
         
         

@@ -144,6 +144,7 @@ public class UI_TaskPanel : MonoBehaviour
 
     public void ButtonCreateTask()
     {
+        if (ListofTasks.Count >= maxTaks) return;
         CreateNewTask("");
         ListofTasks[ListofTasks.Count - 1].ActivateTask();
     }

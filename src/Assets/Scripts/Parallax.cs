@@ -19,6 +19,7 @@ public class Parallax : MonoBehaviour
         if (parallaxScales.Length != backgrounds.Length)
         {
             parallaxScales = new float[] { 0.01f, 0.05f, 0.1f, 1f }; // Default scales if not set
+            System.Array.Resize(ref parallaxScales, backgrounds.Length);
         }
     }
 

@@ -8,8 +8,10 @@ public class SpriteGiggle : MonoBehaviour
 
     void OnMouseDown()
     {
+        if (LeanTween.isTweening(gameObject)) return;
+
         // Store the original position of the sprite
-        Vector3 originalPosition = transform.position;
+        Vector3 originalPosition = transform.localPosition;
 
         // Perform the shake animation along the x-axis
         LeanTween.moveLocalX(gameObject, originalPosition.x + shakeAmount, shakeDuration / shakeVibrato)
@@ -18,7 +20,7 @@ public class SpriteGiggle : MonoBehaviour
             .setOnComplete(() =>
             {
                 // Reset the position after the animation completes
-                transform.position = originalPosition;
+                transform.localPosition = originalPosition;
             });
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -111,7 +112,7 @@ public class TravelMode : MonoBehaviour
         int numero = UnityEngine.Random.Range(2,nScenesUsable);
         Scene currentScene = SceneManager.GetActiveScene();
         int currentSceneIndex = currentScene.buildIndex;
-        if (numero == lastNumber || numero == currentSceneIndex)
+        while ((numero == lastNumber || numero == currentSceneIndex) && Enumerable.Range(2, nScenesUsable - 2).Any(i => i != lastNumber && i != currentSceneIndex))
         {
             numero = UnityEngine.Random.Range(2, nScenesUsable);
         }

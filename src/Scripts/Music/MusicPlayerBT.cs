@@ -79,7 +79,7 @@ public class MusicPlayerBT : MonoBehaviour
     {
         if (PlayerManager.Instance.IsRandomPlaylist())
         {
-            int subset = Random.Range(0, m_MusicLibrary.Artists.Count - 2);
+            int subset = Random.Range(0, m_MusicLibrary.Artists.Count - 1);
             LoadAlbumRandomTrack(subset, 0);
         }
         else
@@ -126,7 +126,7 @@ public class MusicPlayerBT : MonoBehaviour
                             break;
                         case 2:
                             {
-                                int subset = Random.Range(0, m_MusicLibrary.Artists.Count - 2);
+                                int subset = Random.Range(0, m_MusicLibrary.Artists.Count - 1);
                                 LoadAlbum(subset, 0);
                             }
                             break;
@@ -171,6 +171,7 @@ public class MusicPlayerBT : MonoBehaviour
     private void MovePlayHead()
     {
         m_CurrentTimeSlider.value = m_AudioSource.time;
+        SetCurrentTimeUI();
     }
 
     // <Music Controls>
@@ -206,7 +207,7 @@ public class MusicPlayerBT : MonoBehaviour
             SetAlbumImage(m_CurrentAlbum.AlbumSprite);
         }
         onPlaylistChange.Invoke();
-        int sSongIndex = Random.Range(0, m_CurrentAlbum.Songs.Count - 1);
+        int sSongIndex = Random.Range(0, m_CurrentAlbum.Songs.Count);
         LoadSong(sSongIndex);
 
         Play();

@@ -40,10 +40,13 @@ public class PlaylistPanel : MonoBehaviour
     {
         MusicPlayerBT.Instance.onPlaylistChange.AddListener(PlaylistChangeSelection);
         PlayerManager.Instance.onChageStreamTag.AddListener(UpdateStreamTag);
+        PlaylistChangeSelection();
+        UpdateStreamTag();
     }
     private void OnDisable()
     {
-
+        MusicPlayerBT.Instance.onPlaylistChange.RemoveListener(PlaylistChangeSelection);
+        PlayerManager.Instance.onChageStreamTag.RemoveListener(UpdateStreamTag);
     }
     private void UpdateStreamTag()
     {

@@ -36,6 +36,7 @@ public class UI_PlaylistInfo : MonoBehaviour
     void OnDisable()
     {
         MusicPlayerBT.Instance.onPlaylistChange.RemoveListener(DisplaySongs);
+        PlayerManager.Instance.onChageStreamTag.RemoveListener(UpdateStreamTag);
     }
 
     public void DisplaySongs()

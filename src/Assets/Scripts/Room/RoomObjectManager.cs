@@ -160,6 +160,7 @@ public class RoomObjectManager : MonoBehaviour
                 return;
             case 4:
                 ObjectWindow.sprite = spriteWindows[PlayerManager.Instance.GetPreviewObjectID()];
+                ObjectWindow2.sprite = spriteWindows[PlayerManager.Instance.GetPreviewObjectID()];
                 ObjectWindow.GetComponent<PreviewRoomObject>().SetPreviewMode();
                 return;
             case 5:
@@ -180,6 +181,7 @@ public class RoomObjectManager : MonoBehaviour
                 return;
             case 9:
                 ObjectCurtain.sprite = spriteCurtain[PlayerManager.Instance.GetPreviewObjectID()];
+                ObjectCurtain2.sprite = spriteCurtain[PlayerManager.Instance.GetPreviewObjectID()];
                 ObjectCurtain.GetComponent<PreviewRoomObject>().SetPreviewMode();
                 return;
             case 10:

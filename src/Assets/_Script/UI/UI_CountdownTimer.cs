@@ -363,7 +363,7 @@ public class UI_CountdownTimer : MonoBehaviour
     private void TogglePause()
     {
         isPaused = !isPaused;
-        isTimerRunning = !isTimerRunning;
+        isTimerRunning = !isPaused && !(isPomodoro && isPomodoroRest);
         pauseButton.image.sprite = spriteButtonPlay;
 
         if (isPaused)

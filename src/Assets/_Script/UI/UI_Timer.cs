@@ -316,9 +316,9 @@ public class UI_Timer : MonoBehaviour
         {
             int number = int.Parse(hoursInput.text);
             number++;
-            if (number > 59)
+            if (number > 99)
             {
-                number = 59;
+                number = 99;
             }
             hoursInput.text = number.ToString("00");
         }

@@ -545,6 +545,7 @@ public class RoomObjectManagerOptimized : MonoBehaviour
                 ObjectWindow2.sprite = obj2;
 
                 ObjectWindow1.GetComponent<PreviewRoomObject>()?.SetPreviewMode();
+                ObjectWindow2.GetComponent<PreviewRoomObject>()?.SetPreviewMode();
 
                 currentWindowID = windowID;
                 break;
